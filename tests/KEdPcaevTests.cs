@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using System.ServiceModel;
-using KEdPcaevBD;
 using Xunit;
 namespace KEdPcaevBD.Tests
 {
@@ -11,11 +10,11 @@ namespace KEdPcaevBD.Tests
     /// </summary>
     public class KEdPcaevTests : IDisposable
     {
-        private const string Puerto = "8531";
+        private const int Puerto = 8531;
         private const string ErrorSesion = "La sesion no ha iniciado: llame ProgramLogin primero";
         private const string ErrorUsuario = "El usuario es requerido";
         private delegate int Llamada(object pDataIn, out object pDataOut, out string pStError);
-        private ServiceHost host = AppServer.Program.AbrirHost(int.Parse(Puerto));
+        private ServiceHost host = AppServer.Program.AbrirHost(Puerto);
         private object datosLogin;
         private string errorLogin;
 
@@ -31,7 +30,7 @@ namespace KEdPcaevBD.Tests
         private KEdPcaev Conectar(string usuario, int esperado = 0)
         {
             KEdPcaev kedpcaev = new KEdPcaev();
-            kedpcaev.Set_Appserver("localhost", Puerto);
+            kedpcaev.Set_Appserver("localhost", Puerto.ToString());
             if (usuario != null)
                 Assert.Equal(esperado, kedpcaev.ProgramLogin(new object[] { usuario }, out this.datosLogin, out this.errorLogin));
             return kedpcaev;
@@ -43,7 +42,7 @@ namespace KEdPcaevBD.Tests
         private void ReiniciarHost()
         {
             this.host.Abort();
-            this.host = AppServer.Program.AbrirHost(int.Parse(Puerto));
+            this.host = AppServer.Program.AbrirHost(Puerto);
         }
 
         [Fact]
