@@ -640,7 +640,9 @@ namespace KEdPcaevBD
         {
             this.g_valueA = valueA;
             this.g_valueB = valueB;
-            // Replaces the channel without closing the previous one.
+            // Aborts the previous channel, often faulted, so that its connection is released.
+            if (this.com != null)
+                ((System.ServiceModel.IClientChannel)this.com).Abort();
             this.com = new KactusDiscovery.ServiceWrapper<IKEdPcaevWCF>(valueA, valueB).Channel;
         }
 

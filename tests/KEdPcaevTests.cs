@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.ServiceModel;
 using Xunit;
@@ -43,6 +44,16 @@ namespace KEdPcaevBD.Tests
         {
             this.host.Abort();
             this.host = AppServer.Program.AbrirHost(Puerto);
+        }
+
+        /// <summary>
+        /// The client's connections to the host's port that are still established; those of the
+        /// hosts of earlier tests were closed by the host.
+        /// </summary>
+        private static int ConexionesAbiertas()
+        {
+            return System.Net.NetworkInformation.IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpConnections()
+                .Count(c => c.RemoteEndPoint.Port == Puerto && c.State == System.Net.NetworkInformation.TcpState.Established);
         }
 
         [Fact]
@@ -159,9 +170,11 @@ namespace KEdPcaevBD.Tests
         }
 
         [Fact]
-        public void Dispose_cierra_el_canal()
+        public void Set_Appserver_y_Dispose_cierran_el_canal()
         {
             KEdPcaev kedpcaev = Conectar("ana");
+            kedpcaev.Set_Appserver("localhost", Puerto.ToString());
+            Assert.Equal(1, ConexionesAbiertas());
             kedpcaev.Dispose();
             object datos;
             Assert.Throws<COMException>(() => kedpcaev.Generic(new object[] { "x" }, out datos));
