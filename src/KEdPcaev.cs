@@ -33,8 +33,8 @@ namespace KEdPcaevBD
         /// Endpoint arguments kept so InicializaServer can rebuild the channel with the same
         /// values.
         /// </summary>
-        private string g_valueA;
-        private string g_valueB;
+        private string g_host;
+        private string g_port;
         #endregion
         #region AppServer
         public object AS_ApplyUpdates(string ProviderName, object Delta, int MaxErrors, out int ErrorCount, ref object OwnerData)
@@ -628,7 +628,7 @@ namespace KEdPcaevBD
         /// </summary>
         private void InicializaServer()
         {
-            Set_Appserver(this.g_valueA, this.g_valueB);
+            Set_Appserver(this.g_host, this.g_port);
             // ProgramLogin here catches its own communication errors and returns 0, so a failed
             // reconnect is not raised at this point; the retried call that follows will fail
             // instead.
@@ -636,14 +636,14 @@ namespace KEdPcaevBD
                 throw new COMException(this.g_Txterror);
         }
 
-        public void Set_Appserver(string valueA, string valueB)
+        public void Set_Appserver(string host, string port)
         {
-            this.g_valueA = valueA;
-            this.g_valueB = valueB;
+            this.g_host = host;
+            this.g_port = port;
             // Aborts the previous channel, often faulted, so that its connection is released.
             if (this.com != null)
                 ((System.ServiceModel.IClientChannel)this.com).Abort();
-            this.com = new KactusDiscovery.ServiceWrapper<IKEdPcaevWCF>(valueA, valueB).Channel;
+            this.com = new KactusDiscovery.ServiceWrapper<IKEdPcaevWCF>(host, port).Channel;
         }
 
         private void OnChannelFaulted(object sender, EventArgs e)

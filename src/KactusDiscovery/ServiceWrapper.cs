@@ -3,7 +3,7 @@ namespace KactusDiscovery
 {
     /// <summary>
     /// Creates the channel to the application server's WCF service of contract T, at
-    /// net.tcp://{valueA}:{valueB}/{name of T}: valueA is the server's host name and valueB its
+    /// net.tcp://{host}:{port}/{name of T}: host is the server's host name and port its
     /// TCP port. The binding is net.tcp without security, which gives the session the contract
     /// requires.
     /// </summary>
@@ -11,9 +11,9 @@ namespace KactusDiscovery
     {
         private T channel;
 
-        public ServiceWrapper(string valueA, string valueB)
+        public ServiceWrapper(string host, string port)
         {
-            EndpointAddress address = new EndpointAddress("net.tcp://" + valueA + ":" + valueB + "/" + typeof(T).Name);
+            EndpointAddress address = new EndpointAddress("net.tcp://" + host + ":" + port + "/" + typeof(T).Name);
             ChannelFactory<T> factory = new ChannelFactory<T>(new NetTcpBinding(SecurityMode.None), address);
             this.channel = factory.CreateChannel();
         }
